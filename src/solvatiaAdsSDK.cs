@@ -1,0 +1,13 @@
+using UnityEngine;
+public class solvatiaAdsSDK : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+        
+	}
+
+
+    static public void ShowAds()
+    {
+    }
+}
