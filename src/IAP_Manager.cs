@@ -148,7 +148,8 @@ public class IAP_Manager : MonoBehaviour, IStoreListener
     }
     public void SaveToprefs()
     {
-
+        PlayerPrefs.SetInt("Purchsed", 11);
+        PlayerPrefs.Save();
     }
 
     public void OnPurchaseFailed(Product product, PurchaseFailureReason failureReason)

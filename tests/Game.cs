@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using UnityEngine.Purchasing;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -49,6 +50,10 @@ sealed class Game : IDisposable
         }
         return screen;
     }
+
+    /// <summary>The store completes the upgrade's purchase: only a test can make it do that.</summary>
+    public void Buy() =>
+        IAP_Manager._instance.ProcessPurchase(new PurchaseEventArgs(new Product(IAP_Manager.kProductIDConsumable[0])));
 
     /// <summary>The host stops, saving the prefs, and starts again on the same data folder.</summary>
     public void Restart()

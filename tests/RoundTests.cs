@@ -7,7 +7,7 @@ using Xunit;
 public class RoundTests
 {
     /// <summary>Reads the question from the labels' sprites; a hidden tens digit reads as none.</summary>
-    static (int first, string sign, int second) Question(Dictionary<string, string> screen)
+    internal static (int first, string sign, int second) Question(Dictionary<string, string> screen)
     {
         int Number(string label) =>
             int.Parse((screen.TryGetValue(label + "TensLabel", out var tens) ? tens[7..] : "") + screen[label + "OnesLabel"][7..]);
