@@ -186,6 +186,7 @@ public class Ad_Manager: MonoBehaviour
 
     public void loadRewardAd()
     {
+        rewardBasedVideo.LoadAd(createAdRequest(), "ca-app-pub-0000000000000000/0000000000");
     }
 
 

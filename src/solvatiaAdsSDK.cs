@@ -9,5 +9,6 @@ public class solvatiaAdsSDK : MonoBehaviour {
 
     static public void ShowAds()
     {
+        Ad_Manager._instance.Show_Interstial();
     }
 }
