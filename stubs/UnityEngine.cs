@@ -37,7 +37,7 @@ namespace UnityEngine
 
         public bool activeInHierarchy => activeSelf && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
 
-        public IEnumerable<Component> Components => components;
+        internal IEnumerable<Component> Components => components;
 
         public void SetActive(bool value) => activeSelf = value;
 
@@ -110,8 +110,6 @@ namespace UnityEngine
         public float x, y, z;
 
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-
-        public override string ToString() => FormattableString.Invariant($"({x}, {y}, {z})");
     }
 
     public struct Bounds

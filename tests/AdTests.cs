@@ -83,7 +83,7 @@ public class AdTests
         var plus = SceneManager.objects.First(o => o.name == "PlusUp").transform;
         Assert.InRange(plus.localScale.x, 0.3f, 0.7f);
         game.Run("wait 0.6");
-        Assert.Equal("(1, 1, 1)", plus.localScale.ToString());
+        Assert.Equal((1f, 1f, 1f), (plus.localScale.x, plus.localScale.y, plus.localScale.z));
     }
 
     [Fact]

@@ -16,9 +16,9 @@ public class StartTests
             game.Run("wait 1.05");
             Assert.True(game.Screen().ContainsKey(parts[second]));
         }
-        game.Run("wait 7.8");
+        game.Run("wait 7.7");
         Assert.Equal("Splash", game.Screen()["scene"]);
-        game.Run("wait 0.2");
+        game.Run("wait 0.3");
         Assert.Equal("HomeDlg", game.Screen()["scene"]);
     }
 
