@@ -89,6 +89,12 @@ public static class Host
     /// <summary>What a UI button does: calls a public method of the scene's active component of that type.</summary>
     static void Press(string typeAndMethod, string argument)
     {
+        // Only the store completes a purchase; a button never does.
+        if (typeAndMethod is "IAP_Manager.ProcessPurchase" or "IAP_Manager.SaveToprefs")
+        {
+            Console.WriteLine("refused: only the store completes a purchase");
+            return;
+        }
         var names = typeAndMethod.Split('.');
         var type = typeof(Plus).Assembly.GetType(names[0]);
         var component = SceneManager.objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent(type)).FirstOrDefault(c => c is not null);
@@ -106,7 +112,7 @@ public static class Host
     }
 
     /// <summary>Prints the scene, then each active object that shows something: its sprite, text or
-    /// slider value, and whether it is a button.</summary>
+    /// slider value, whether it is a button, and its scale where that is not 1.</summary>
     static void Show()
     {
         Console.WriteLine("scene " + SceneManager.activeScene);
@@ -127,6 +133,9 @@ public static class Host
                 parts.Add(FormattableString.Invariant($"slider {slider.value}") + (slider.enabled ? "" : " locked"));
             if (o.GetComponent<Collider2D>() is not null)
                 parts.Add("button");
+            var scale = o.transform.localScale;
+            if (scale.x != 1 || scale.y != 1 || scale.z != 1)
+                parts.Add(FormattableString.Invariant($"scale {scale.x} {scale.y}"));
             if (parts.Count > 0)
                 Console.WriteLine($"{o.name}: {string.Join(", ", parts)}");
         }

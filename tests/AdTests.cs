@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Globalization;
 using System.Text.RegularExpressions;
 using GoogleMobileAds.Api;
 using UnityEngine;
@@ -80,10 +81,11 @@ public class AdTests
     {
         using var game = new Game();
         game.Run("wait 12.5");
-        var plus = SceneManager.objects.First(o => o.name == "PlusUp").transform;
-        Assert.InRange(plus.localScale.x, 0.3f, 0.7f);
+        var scale = game.Screen()["PlusUp"].Split(", scale ")[1].Split(' ');
+        Assert.InRange(float.Parse(scale[0], CultureInfo.InvariantCulture), 0.3f, 0.7f);
+        Assert.Equal(scale[0], scale[1]);
         game.Run("wait 0.6");
-        Assert.Equal((1f, 1f, 1f), (plus.localScale.x, plus.localScale.y, plus.localScale.z));
+        Assert.Equal("sprite +, button", game.Screen()["PlusUp"]);
     }
 
     [Fact]

@@ -20,7 +20,8 @@ public class PurchaseAndShareTests
         Assert.Equal(2, output.Split("BuyProductID: FAIL. Not purchasing product, either is not found").Length - 1);
         Assert.Contains(product + " is purchased : False", output);
         Assert.Contains("RestorePurchases FAIL. Not supported on this platform. Current = Android", output);
-        game.Run("press MainMenu.OnButtonClick 7");
+        output = game.Run("press IAP_Manager.SaveToprefs", "press IAP_Manager.ProcessPurchase", "press MainMenu.OnButtonClick 7");
+        Assert.Equal(2, output.Split("refused: only the store completes a purchase").Length - 1);
         Assert.True(game.Screen().ContainsKey("UpgradeBtn"));
         Assert.Equal(0, PlayerPrefs.GetInt("Purchsed", 0));
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 public class RoundTests
@@ -69,8 +68,7 @@ public class RoundTests
             game.Run("tap Menu");
         }
         game.Run("tap PlusUp");
-        var scale = SceneManager.objects.First(o => o.name == "scaleBG").transform.localScale;
-        Assert.Equal((Screen.width, Screen.height), ((int)scale.x, (int)scale.y));
+        Assert.Equal($"sprite background, scale {Screen.width} {Screen.height}", game.Screen()["scaleBG"]);
     }
 
     [Fact]
