@@ -56,20 +56,23 @@ public class ShareApp : MonoBehaviour
         intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), subject);
         intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TITLE"), subject);
         intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), body);
-        AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
+        AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
+        // A content URI from the app's FileProvider (Plugins/Android): Android 7 and later refuse
+        // to hand a file:// URI to another app.
+        AndroidJavaClass uriClass = new AndroidJavaClass("androidx.core.content.FileProvider");
         AndroidJavaObject fileObject = new AndroidJavaObject("java.io.File", destination);
-        AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("fromFile", fileObject);
+        AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("getUriForFile", currentActivity, Application.identifier + ".fileprovider", fileObject);
         bool fileExist = fileObject.Call<bool>("exists");
         Debug.Log("File exist : " + fileExist);
-        // The stream is attached only if the file exists; otherwise the share carries just the
-        // subject and text.
+        // The stream, with the right to read it, is attached only if the file exists; otherwise
+        // the share carries just the subject and text.
         if (fileExist)
         {
             intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);
+            intentObject.Call<AndroidJavaObject>("addFlags", intentClass.GetStatic<int>("FLAG_GRANT_READ_URI_PERMISSION"));
         }
 
-        AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
         currentActivity.Call("startActivity", intentObject);
     }
 }

@@ -215,6 +215,7 @@ namespace UnityEngine
     {
         public static RuntimePlatform platform = RuntimePlatform.Android;
         public static string persistentDataPath;
+        public static string identifier = "com.example.kidsmath";
         public static bool hasQuit;
 
         public static void LoadLevel(string name) => SceneManager.pending = name;
@@ -327,13 +328,14 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>The phone's Java side: an intent keeps its action, type and extras, a java.io.File checks the
-    /// real file, and the activity's startActivity prints the intent.</summary>
+    /// <summary>The phone's Java side: an intent keeps its action, type, flags and extras, a java.io.File checks
+    /// the real file, and the activity's startActivity prints the intent.</summary>
     public class AndroidJavaObject
     {
         readonly string className;
         readonly object[] args;
         string action, type;
+        int flags;
         readonly List<string> extras = new List<string>();
 
         public AndroidJavaObject(string className, params object[] args)
@@ -355,6 +357,9 @@ namespace UnityEngine
                 case "putExtra":
                     extras.Add($"{args[0]}: {args[1]}");
                     break;
+                case "addFlags":
+                    flags |= (int)args[0];
+                    break;
                 case "exists":
                     return (T)(object)File.Exists((string)this.args[0]);
             }
@@ -364,24 +369,30 @@ namespace UnityEngine
         public void Call(string methodName, params object[] args) => Console.WriteLine($"{methodName} {args[0]}");
 
         public override string ToString() =>
-            className == "android.content.Intent" ? string.Join("\n  ", extras.Prepend($"{action} {type}")) : string.Join(" ", args);
+            className == "android.content.Intent" ? string.Join("\n  ", extras.Prepend($"{action} {type}" + (flags == 0 ? "" : $" flg=0x{flags:x}"))) : string.Join(" ", args);
     }
 
     public class AndroidJavaClass : AndroidJavaObject
     {
         public AndroidJavaClass(string className) : base(className) { }
 
-        /// <summary>Intent constants such as ACTION_SEND or EXTRA_TEXT, and the player's current activity.</summary>
+        /// <summary>Intent constants such as ACTION_SEND, EXTRA_TEXT or FLAG_GRANT_READ_URI_PERMISSION, and the
+        /// player's current activity.</summary>
         public T GetStatic<T>(string fieldName)
         {
             if (fieldName == "currentActivity")
                 return (T)(object)new AndroidJavaObject("com.unity3d.player.UnityPlayerActivity");
+            if (fieldName == "FLAG_GRANT_READ_URI_PERMISSION")
+                return (T)(object)1;
             var parts = fieldName.Split('_', 2);
             return (T)(object)$"android.intent.{parts[0].ToLowerInvariant()}.{parts[1]}";
         }
 
-        /// <summary>Uri.fromFile: the file's URI.</summary>
-        public T CallStatic<T>(string methodName, params object[] args) => (T)(object)new AndroidJavaObject("android.net.Uri", "file://" + args[0]);
+        /// <summary>FileProvider.getUriForFile(context, authority, file): the content URI of a file in the data
+        /// folder, shared under the name "files" as in the provider's paths.</summary>
+        public T CallStatic<T>(string methodName, params object[] args) =>
+            (T)(object)new AndroidJavaObject("android.net.Uri",
+                $"content://{args[1]}/files/{Path.GetRelativePath(Application.persistentDataPath, args[2].ToString())}");
     }
 }
 

@@ -50,6 +50,9 @@ public class PurchaseAndShareTests
         Assert.Contains("share https://itunes.apple.com/app/com.example.numbersgame/id0000000000", output);
     }
 
+    /// <summary>The image goes as a content URI of the app's FileProvider, with the right to read it.</summary>
+    static readonly string stream = $"android.intent.extra.STREAM: content://{Application.identifier}.fileprovider/files/MyImage.png";
+
     static void AssertSent(string output, string type, string link)
     {
         Assert.Contains("startActivity android.intent.action.SEND " + type, output);
@@ -64,8 +67,9 @@ public class PurchaseAndShareTests
         var output = game.Run("tap ShareIcon");
         var image = Path.Combine(game.DataFolder, "MyImage.png");
         Assert.Equal(new byte[] { 137, 80, 78, 71 }, File.ReadAllBytes(image)[..4]);
-        AssertSent(output, "image/*", "https://play.google.com/store/apps/details?id=com.SumKidsMath.");
-        Assert.Contains("android.intent.extra.STREAM: file://" + image, output);
+        AssertSent(output, "image/* flg=0x1", "https://play.google.com/store/apps/details?id=com.SumKidsMath.");
+        Assert.Contains(stream, output);
+        Assert.DoesNotContain("file://", output);
     }
 
     [Fact]
@@ -76,7 +80,8 @@ public class PurchaseAndShareTests
         AssertSent(output, "text/plain", "https://play.google.com/store/apps/details?id=com.example.numbergame.");
         Assert.DoesNotContain("STREAM", output);
         output = game.Run("press ShareApp.shareImageWithText");
-        AssertSent(output, "image/*", "https://play.google.com/store/apps/details?id=com.example.numbergame.");
-        Assert.Contains("android.intent.extra.STREAM: file://" + Path.Combine(game.DataFolder, "MyImage.png"), output);
+        AssertSent(output, "image/* flg=0x1", "https://play.google.com/store/apps/details?id=com.example.numbergame.");
+        Assert.Contains(stream, output);
+        Assert.DoesNotContain("file://", output);
     }
 }
