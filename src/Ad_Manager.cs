@@ -160,8 +160,8 @@ public class Ad_Manager: MonoBehaviour
 
     #region Google Video Ads
     /// <summary>
-    /// Handlers are added with += on the shared singleton. Each call, including the one on every
-    /// close, adds one more copy of every subscription.
+    /// Handlers are added with += on the shared singleton, so each call adds one more copy of every
+    /// subscription. A close only loads the next video.
     /// </summary>
     public void RequestRewardBasedVideo()
     {
@@ -235,7 +235,7 @@ public class Ad_Manager: MonoBehaviour
 
     public void HandleRewardBasedVideoClosed(object sender, System.EventArgs args)
     {
-        RequestRewardBasedVideo();
+        loadRewardAd();
         MonoBehaviour.print("HandleRewardBasedVideoClosed event received");
     }
 

@@ -63,6 +63,9 @@ public class AdTests
         Assert.Equal(1, Count(output, admobAd));
         Assert.Contains("HandleRewardBasedVideoRewarded event received for 1 reward", output);
         Assert.DoesNotContain("Unity ad", output);
+        output = game.Run("press Ad_Manager.ShowRewardVideo");
+        Assert.Equal(1, Count(output, "HandleRewardBasedVideoRewarded"));
+        Assert.Equal(1, Count(output, "HandleRewardBasedVideoLoaded"));
     }
 
     [Fact]
