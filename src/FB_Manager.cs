@@ -15,8 +15,7 @@ public class FB_Manager  : MonoBehaviour
     {
         // When the SDK is not yet initialized, initialization runs and InitCallback carries on to
         // the login request. The early return keeps ActivateApp from running before Init finishes.
-        // When the SDK is already initialized, only the app activation is signalled here and no
-        // login is requested.
+        // When the SDK is already initialized, InitCallback runs at once: activation, then login.
         if (!FB.IsLoggedIn)
         {
             if (!FB.IsInitialized)
@@ -26,7 +25,7 @@ public class FB_Manager  : MonoBehaviour
                 Debug.Log("initialize called!");
                 return;
             }
-            FB.ActivateApp();
+            InitCallback();
         }
     }
 

@@ -48,6 +48,11 @@ public class PurchaseAndShareTests
         output = game.Run("press FB_Manager.shareonFB");
         Assert.DoesNotContain("initialize called!", output);
         Assert.Contains("share https://itunes.apple.com/app/com.example.numbersgame/id0000000000", output);
+
+        FB.IsLoggedIn = false; // signed out, the SDK still initialized
+        output = game.Run("press FB_Manager.shareonFB");
+        Assert.True(FB.IsLoggedIn);
+        Assert.Contains("share https://itunes.apple.com/app/com.example.numbersgame/id0000000000", output);
     }
 
     /// <summary>The image goes as a content URI of the app's FileProvider, with the right to read it.</summary>
