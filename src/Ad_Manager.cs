@@ -15,6 +15,7 @@ public class Ad_Manager: MonoBehaviour
     static RewardBasedVideoAd rewardBasedVideo;
     static bool is_InterstialLoaded = false;
     static bool is_RewardLoaded = false;
+    static bool is_FallingBack = false;
     // Use this for initialization
 
     void Awake()
@@ -106,11 +107,14 @@ public class Ad_Manager: MonoBehaviour
 
                 interstitial.Show();
             }
-            else
+            else if (!is_FallingBack)
             {
                 // While the AdMob interstitial reloads, the Unity Ads fallback with argument 0 is
-                // tried instead.
+                // tried instead. When that one is not ready either, it falls back here, and the
+                // chain stops.
+                is_FallingBack = true;
                 StartCoroutine(Unity_Ad_Manager._instance.ShowAdWhenReady(0));
+                is_FallingBack = false;
                 print("Interstitial is not ready yet");
                 LoadInterstialAd();
 

@@ -37,6 +37,10 @@ public class AdTests
         Assert.DoesNotContain(admobAd, output);
         Assert.Contains("HandleFailedToReceiveAd event received with message: No fill", output);
         Assert.Equal(1, Count(output, "Unity ad shown video"));
+
+        Advertisement.placementsReady = false; // neither network has an ad: none shows, the way goes on
+        Assert.DoesNotContain("ad shown", game.Run("tap Settings"));
+        Assert.Equal("Settings", game.Screen()["scene"]);
     }
 
     [Fact]
