@@ -35,7 +35,7 @@ public class IxteVik : MonoBehaviour
     {
         text.SetActive(true);
     }
-    void OnGUI()
+    void Update()
     {
         times += Time.deltaTime;
         if (times >= timeLeft && !isLoaded)
