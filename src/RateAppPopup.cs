@@ -88,7 +88,7 @@ public class RateAppPopup : MonoBehaviour
         }
     }
 
-    void OnGUI()
+    void LateUpdate()
     {
         if (isTimeLeft == false)
         {

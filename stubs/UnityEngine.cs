@@ -469,6 +469,7 @@ namespace UnityEngine.SceneManagement
             }
             Resume(coroutines);
             Resume(tweens);
+            RunLive("LateUpdate");
             RunLive("OnGUI");
             Input.Clear();
             if (pending is null)
