@@ -37,8 +37,8 @@ public class LeftTimer : MonoBehaviour
         if (isTimeLeft)
             return;
 
-        float minutes = Mathf.Floor(timeLeft / 60);
-        float seconds = Mathf.RoundToInt(timeLeft % 60);
+        float minutes = Mathf.Floor(Mathf.RoundToInt(timeLeft) / 60);
+        float seconds = Mathf.RoundToInt(timeLeft) % 60;
 
         var minutesVal = minutes.ToString();
         var secondsVal = seconds.ToString();
