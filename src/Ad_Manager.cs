@@ -52,11 +52,13 @@ public class Ad_Manager: MonoBehaviour
 
     #region Google Interstial Ads
     /// <summary>
-    /// Builds a new interstitial on every call. The handlers are attached before loading so that
-    /// the loaded and failed events reach them.
+    /// Builds a new interstitial on every call, after destroying the one before. The handlers are
+    /// attached before loading so that the loaded and failed events reach them.
     /// </summary>
     public void RequestInterstitial()
     {
+        if (interstitial != null)
+            interstitial.Destroy();
         interstitial = new InterstitialAd("ca-app-pub-0000000000000000/0000000000");
 
         // Called when an ad request has successfully loaded.

@@ -42,6 +42,9 @@ namespace GoogleMobileAds.Api
 
         public bool IsLoaded() => loaded;
 
+        /// <summary>Releases the ad: it can no longer be shown.</summary>
+        public void Destroy() => loaded = false;
+
         protected void Load()
         {
             loaded = MobileAds.fill;
