@@ -62,7 +62,7 @@ public class MinMaxValueScript : MonoBehaviour {
 			sliderMax.value = sliderMin.value + 10;
 		}
 
-		Plus.MinMumber = (int)(sliderMin.value);
+		Plus.MinNumber = (int)(sliderMin.value);
 		return (int)sliderMin.value;
 	}
 
@@ -83,7 +83,7 @@ public class MinMaxValueScript : MonoBehaviour {
 		minVal = PlayerPrefs.GetInt (MinValueKey, 1);
 		maxVal = PlayerPrefs.GetInt (MaxValueKey, 11);
 		timeDurationVal = PlayerPrefs.GetFloat (TimeDurationKey, 60f);
-		Plus.MinMumber = minVal;
+		Plus.MinNumber = minVal;
 		Plus.MaxNumber = maxVal;
 		LeftTimer.timeLeft = ((float)timeDurationVal <= 60f) ? 60f : (float)timeDurationVal;
 	}

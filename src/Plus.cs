@@ -37,7 +37,7 @@ public class Plus : MonoBehaviour
 	public Sprite spriteDv;
 	public Sprite spriteQue;
 
-	public static int MinMumber = 1;
+	public static int MinNumber = 1;
 	public static int MaxNumber = 20;
 	int MaxAns = 99;
 	System.Random r = new System.Random();
@@ -53,7 +53,7 @@ public class Plus : MonoBehaviour
 	// Use this for initialization
 	void Start()
 	{
-		GetRandomSumSubLevel1();
+		GetRandomQuestion();
 	}
 
 	void waitForShowChar()
@@ -118,7 +118,7 @@ public class Plus : MonoBehaviour
 				QAnsware = "";
 
 
-				GetRandomSumSubLevel1();
+				GetRandomQuestion();
 
 				// A one-digit answer shows a single "?" in the tens slot.
 				if (ans.Length == 1)
@@ -135,7 +135,7 @@ public class Plus : MonoBehaviour
 
 
 
-	void GetRandomSumSubLevel1()
+	void GetRandomQuestion()
 	{
 		// setSprite hides a leading zero, so slots hidden for the previous question are shown
 		// again first.
@@ -144,18 +144,18 @@ public class Plus : MonoBehaviour
 		SecondNumberTensLabel.GetComponent<Image>().enabled = true;
 		SecondNumberOnesLabel.GetComponent<Image>().enabled = true;
 
-		string strOperator = getRandomPlusMinus();
+		string strOperator = getOperator();
 		int num1, num2;
-		num1 = r.Next(MinMumber, MaxNumber);
+		num1 = r.Next(MinNumber, MaxNumber);
 
 		if (strOperator == "/")
 		{
 			num1 = r.Next(1, 11);
 			// checkPrimeNumber is true for 1 and primes, so the loop ends on a composite when
-			// MinMumber is at least 1, giving num1 a divisor other than 1 and itself.
+			// MinNumber is at least 1, giving num1 a divisor other than 1 and itself.
 			while (checkPrimeNumber(num1))
 			{
-				num1 = r.Next(MinMumber, MaxNumber);
+				num1 = r.Next(MinNumber, MaxNumber);
 			}
 		}
 		else if (strOperator == "*")
@@ -163,7 +163,7 @@ public class Plus : MonoBehaviour
 			num1 = r.Next(1, 11);
 			while (checkPrimeNumber(num1))
 			{
-				num1 = r.Next(MinMumber, MaxNumber);
+				num1 = r.Next(MinNumber, MaxNumber);
 			}
 		}
 		setSpriteToGO(num1, FirstNumberTensLabel, FirstNumberOnesLabel);
@@ -201,7 +201,7 @@ public class Plus : MonoBehaviour
 		}
 	}
 
-	string getRandomPlusMinus()
+	string getOperator()
 	{
 
 		return strOperator;
@@ -210,13 +210,13 @@ public class Plus : MonoBehaviour
 	{
 		if (PreviousOperator == "/")
 		{
-			int a = MinMumber;
-			if (MinMumber == 1)
+			int a = MinNumber;
+			if (MinNumber == 1)
 				a = 2;
 
 			int ft = r.Next(a, MaxNumber);
 			// r.Next excludes MaxNumber; the divisor is never num1 itself, and never 1 when
-			// MinMumber is 1.
+			// MinNumber is 1.
 			while (ft == PreviousNumber || PreviousNumber % ft != 0)
 			{
 				ft = r.Next(a, MaxNumber);
@@ -226,14 +226,14 @@ public class Plus : MonoBehaviour
 		else if (PreviousOperator == "*")
 		{
 			int ft = r.Next(2, 9);
-			int 循環 = 0;
+			int tries = 0;
 			// Keeps the product below 99 so it fits two digit slots; after 20 misses the factor
 			// falls back to 1.
 			while (PreviousNumber * ft >= MaxAns)
 			{
 				ft = r.Next(2, 9);
-				循環++;
-				if (循環 >20)
+				tries++;
+				if (tries >20)
 					ft = 1;
 
 			}
@@ -247,16 +247,16 @@ public class Plus : MonoBehaviour
 		}
 		else if (PreviousOperator == "-")
 		{
-			return -r.Next(MinMumber, PreviousNumber);
+			return -r.Next(MinNumber, PreviousNumber);
 		}
 		else if (PreviousOperator == "+")
 		{
 
-			int x = r.Next(MinMumber, MaxNumber);
+			int x = r.Next(MinNumber, MaxNumber);
 			// Keeps the sum below 99 for the two answer slots.
 			while (PreviousNumber + x >= MaxAns)
 			{
-				x = r.Next(MinMumber, PreviousNumber + 1);
+				x = r.Next(MinNumber, PreviousNumber + 1);
 			}
 			return x;
 
@@ -300,11 +300,11 @@ public class Plus : MonoBehaviour
 			strV = value.ToString();
 
 		}
-		string F1字 = strV.Substring(0, 1);
-		string F2字 = strV.Substring(1, 1);
+		string tensDigit = strV.Substring(0, 1);
+		string onesDigit = strV.Substring(1, 1);
 
 
-		setSprite(F1, F2, getStringSprite(F1字), getStringSprite(F2字));
+		setSprite(F1, F2, getStringSprite(tensDigit), getStringSprite(onesDigit));
 
 	}
 

@@ -14,7 +14,7 @@ public class SettingsTests
         game.Buy();
         game.Run("tap Rate", "tap Rate", "tap Rate");
         game.Run("tap Menu", "tap Settings", "slide MinSlider 5", "slide TDSlider 2");
-        Assert.Equal((5, 15, 120f), (Plus.MinMumber, Plus.MaxNumber, LeftTimer.timeLeft));
+        Assert.Equal((5, 15, 120f), (Plus.MinNumber, Plus.MaxNumber, LeftTimer.timeLeft));
 
         game.Restart();
         game.Home().Run("tap Settings");
