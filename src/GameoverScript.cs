@@ -40,14 +40,14 @@ public class GameoverScript : MonoBehaviour
             // Pads to two digits, so 7 becomes "07". Totals of 100 or more show only their first
             // two digits, so 123 shows as 12.
             if (TotalCorrect.totalCorrectCount < 10)
-                getLeftTime(lblC1, lblC2, "0" + TotalCorrect.totalCorrectCount.ToString());
+                showDigits(lblC1, lblC2, "0" + TotalCorrect.totalCorrectCount.ToString());
             else
-                getLeftTime(lblC1, lblC2, TotalCorrect.totalCorrectCount.ToString());
+                showDigits(lblC1, lblC2, TotalCorrect.totalCorrectCount.ToString());
 
             if (TotalWrong.totalWrongCount < 10)
-                getLeftTime(lblW1, lblW2, "0" + TotalWrong.totalWrongCount.ToString());
+                showDigits(lblW1, lblW2, "0" + TotalWrong.totalWrongCount.ToString());
             else
-                getLeftTime(lblW1, lblW2, TotalWrong.totalWrongCount.ToString());
+                showDigits(lblW1, lblW2, TotalWrong.totalWrongCount.ToString());
 
             isSet = true;
             TotalCorrect.totalCorrectCount =0;
@@ -58,7 +58,7 @@ public class GameoverScript : MonoBehaviour
     /// <summary>
     /// Splits a value of at least two characters into its first and second digit sprites.
     /// </summary>
-    void getLeftTime(GameObject lblF1, GameObject lblF2, string value)
+    void showDigits(GameObject lblF1, GameObject lblF2, string value)
     {
         string F1 = value.Substring(0, 1);
         string F2 = value.Substring(1, 1);

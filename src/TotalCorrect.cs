@@ -29,12 +29,12 @@ public class TotalCorrect : MonoBehaviour
     void OnGUI() {
         // Pads with a leading zero so both Substring calls find a character, e.g. 7 becomes "07".
         if(totalCorrectCount<10)
-        getLeftTime("0"+totalCorrectCount.ToString());
+        showDigits("0"+totalCorrectCount.ToString());
         else
-        getLeftTime(totalCorrectCount.ToString());
+        showDigits(totalCorrectCount.ToString());
     }
 
-    private void getLeftTime(string value) {
+    private void showDigits(string value) {
         string F1 = value.Substring(0, 1);
         string F2 = value.Substring(1, 1);
         setSprite(getStringSprite(F1), getStringSprite(F2));

@@ -30,11 +30,11 @@ public class TotalWrong : MonoBehaviour
         // Values under ten get a leading zero, e.g. 3 becomes "03", so there are always two
         // characters to split.
         if(totalWrongCount<10)
-        getLeftTime("0"+totalWrongCount.ToString());
+        showDigits("0"+totalWrongCount.ToString());
         else
-        getLeftTime(totalWrongCount.ToString());
+        showDigits(totalWrongCount.ToString());
     }
-    private void getLeftTime(string value) {
+    private void showDigits(string value) {
         string F1 = value.Substring(0, 1);
         string F2 = value.Substring(1, 1);
         setSprite(getStringSprite(F1), getStringSprite(F2));
