@@ -1,7 +1,7 @@
 using UnityEngine;
 public class ExitScript : MonoBehaviour
 {
-    private static bool isExisScriptCall = false;
+    private static bool isQuitArmed = false;
     void Start()
     {
         
@@ -16,10 +16,10 @@ public class ExitScript : MonoBehaviour
             // editor.
             if (Input.GetKeyDown(KeyCode.Escape))
             {
-                if (isExisScriptCall)
+                if (isQuitArmed)
                     Application.Quit();
                 else
-                    isExisScriptCall = true;
+                    isQuitArmed = true;
             }
         
     }

@@ -7,8 +7,8 @@ public class IxteVik : MonoBehaviour
     public GameObject logo;
     public GameObject pencile;
     public GameObject text;
-    private float timeLeft = 12.0f;
-    private float times;
+    private float splashDuration = 12.0f;
+    private float elapsed;
     private bool isLoaded = false;
     // Use this for initialization
     void Start()
@@ -37,8 +37,8 @@ public class IxteVik : MonoBehaviour
     }
     void Update()
     {
-        times += Time.deltaTime;
-        if (times >= timeLeft && !isLoaded)
+        elapsed += Time.deltaTime;
+        if (elapsed >= splashDuration && !isLoaded)
         {
             isLoaded = true;
             Application.LoadLevel("HomeDlg");

@@ -16,7 +16,7 @@ public class RateAppPopup : MonoBehaviour
     public GameObject RateUs;
     public GameObject RateButton;
     public GameObject CloseButton;
-    private int purchsed;
+    private int rated;
 
     // Use this for initialization
     void Start()
@@ -24,7 +24,7 @@ public class RateAppPopup : MonoBehaviour
         IsDisplayPopup = false;
         isTimeLeft = false;
 
-        purchsed = PlayerPrefs.GetInt("RatedApp123", 0);
+        rated = PlayerPrefs.GetInt("RatedApp123", 0);
         // setActive(false) also resets timeLeft to 30, so the first prompt waits 30 seconds rather
         // than 3.
         setActive(false);
@@ -119,10 +119,10 @@ public class RateAppPopup : MonoBehaviour
 
     public void setActive(bool active)
     {
-        purchsed = PlayerPrefs.GetInt("RatedApp123", 0);
+        rated = PlayerPrefs.GetInt("RatedApp123", 0);
         // Once rated, showing is refused but hiding still works, so the 30-second countdown keeps
         // repeating without a prompt.
-        if (purchsed == 12 &&  active)
+        if (rated == 12 &&  active)
         {
            
             return;
