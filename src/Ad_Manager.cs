@@ -248,11 +248,9 @@ public class Ad_Manager: MonoBehaviour
     public void HandleRewardBasedVideoRewarded(object sender, Reward args)
     {
         // The reward is only logged; no game state changes here.
-        string type = args.Type;
-        double amount = args.Amount;
         MonoBehaviour.print(
             "HandleRewardBasedVideoRewarded event received for "
-                        + amount.ToString() + " " + type);
+                        + args.Amount.ToString() + " " + args.Type);
     }
 
     public void HandleRewardBasedVideoLeftApplication(object sender, System.EventArgs args)

@@ -31,8 +31,7 @@ public class IAP_Manager : MonoBehaviour, IStoreListener
 
     public bool isAlreadyPurchase(string id)
     {
-		bool purchase = false;
-		purchase = m_StoreController.products.WithID(id).hasReceipt;
+		bool purchase = m_StoreController.products.WithID(id).hasReceipt;
 		Debug.Log(id + " is purchased : " + purchase.ToString());
 		return purchase;
     }

@@ -62,21 +62,21 @@ public class MinMaxValueScript : MonoBehaviour {
 			sliderMax.value = sliderMin.value + 10;
 		}
 
-		Plus.MinNumber = (int)(sliderMin.value);
+		Plus.MinNumber = (int)sliderMin.value;
 		return (int)sliderMin.value;
 	}
 
 	int setMaxValue(){
 		maxValue.text = "Maximum Value : " + sliderMax.value.ToString ();
-		Plus.MaxNumber = (int)(sliderMax.value);
+		Plus.MaxNumber = (int)sliderMax.value;
 		return (int)sliderMax.value;
 	}
 
 
 	float setTimeDurationValue(){
 		timeDurationValue.text = "Time Duration : " + sliderTimeDuration.value.ToString () + " min.";
-		LeftTimer.timeLeft = (float)(sliderTimeDuration.value * 60f);
-		return (float)(sliderTimeDuration.value * 60f);
+		LeftTimer.timeLeft = sliderTimeDuration.value * 60f;
+		return sliderTimeDuration.value * 60f;
 	}
 
 	public static void setDefaultSettings(){
@@ -85,6 +85,6 @@ public class MinMaxValueScript : MonoBehaviour {
 		timeDurationVal = PlayerPrefs.GetFloat (TimeDurationKey, 60f);
 		Plus.MinNumber = minVal;
 		Plus.MaxNumber = maxVal;
-		LeftTimer.timeLeft = ((float)timeDurationVal <= 60f) ? 60f : (float)timeDurationVal;
+		LeftTimer.timeLeft = (timeDurationVal <= 60f) ? 60f : timeDurationVal;
 	}
 }

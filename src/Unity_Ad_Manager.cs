@@ -49,8 +49,6 @@ public class Unity_Ad_Manager : MonoBehaviour
         // not ready.
         if (Ad_type == 0)
         {
-            placement = "video";
-
             if (Advertisement.IsReady(placement))
             {
                 var options = new ShowOptions { resultCallback = HandleShowResult_Video };

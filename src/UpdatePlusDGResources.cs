@@ -54,17 +54,15 @@ public class UpdatePlusDGResources : MonoBehaviour
     /// Resources.Load returns null when no sprite exists at the path, which leaves the Image with
     /// no sprite.
     /// </summary>
-    private void setResourceByName(GameObject DisObject, string name, bool isNumber)
+    private void setResourceByName(GameObject displayObject, string name, bool isNumber)
     {
         if (isNumber)
         {
-            Sprite Disply = Resources.Load<Sprite>("Textures/" + type + "/Number/" + name);
-            DisObject.GetComponent<Image>().sprite = Disply;
+            displayObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("Textures/" + type + "/Number/" + name);
         }
         else
         {
-            Sprite Disply = Resources.Load<Sprite>("Textures/" + type + "/" + name);
-            DisObject.GetComponent<Image>().sprite = Disply;
+            displayObject.GetComponent<Image>().sprite = Resources.Load<Sprite>("Textures/" + type + "/" + name);
         }
     }
 }
