@@ -225,16 +225,16 @@ public class Answare : MonoBehaviour
     /// </summary>
     void setAnsware(Sprite ans, string strAns)
     {
-        Image gobjA1 = lblA1.GetComponent<Image>();
-        Image gobjA2 = lblA2.GetComponent<Image>();
-        if (gobjA1.sprite == lblPRS)
+        Image slot1 = lblA1.GetComponent<Image>();
+        Image slot2 = lblA2.GetComponent<Image>();
+        if (slot1.sprite == lblPRS)
         {
-            gobjA1.sprite = ans;
+            slot1.sprite = ans;
             Plus.QAnsware = strAns;
         }
-        else if (gobjA2.sprite == lblPRS)
+        else if (slot2.sprite == lblPRS)
         {
-            gobjA2.sprite = ans;
+            slot2.sprite = ans;
             Plus.QAnsware = Plus.QAnsware + strAns;
         }
     }

@@ -199,14 +199,14 @@ public class MainMenu : MonoBehaviour {
         var unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         var currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
         // A content URI from the app's FileProvider: Android 7 and later refuse a file:// URI.
-        var uriClass = new AndroidJavaClass("androidx.core.content.FileProvider");
-        var uriObject = new AndroidJavaObject("java.io.File", filePath);
-        var uriRef = uriClass.CallStatic<AndroidJavaObject>("getUriForFile", currentActivity, Application.identifier + ".fileprovider", uriObject);
-        bool fileExist = uriObject.Call<bool>("exists");
+        var fileProvider = new AndroidJavaClass("androidx.core.content.FileProvider");
+        var fileObject = new AndroidJavaObject("java.io.File", filePath);
+        var uriObject = fileProvider.CallStatic<AndroidJavaObject>("getUriForFile", currentActivity, Application.identifier + ".fileprovider", fileObject);
+        bool fileExist = fileObject.Call<bool>("exists");
         Debug.Log("File exist : " + fileExist.ToString());
         if (fileExist)
         {
-            intent.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriRef);
+            intent.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);
             intent.Call<AndroidJavaObject>("addFlags", intentClass.GetStatic<int>("FLAG_GRANT_READ_URI_PERMISSION"));
         }
 

@@ -60,9 +60,9 @@ public class ShareApp : MonoBehaviour
         AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
         // A content URI from the app's FileProvider (Plugins/Android): Android 7 and later refuse
         // to hand a file:// URI to another app.
-        AndroidJavaClass uriClass = new AndroidJavaClass("androidx.core.content.FileProvider");
+        AndroidJavaClass fileProvider = new AndroidJavaClass("androidx.core.content.FileProvider");
         AndroidJavaObject fileObject = new AndroidJavaObject("java.io.File", destination);
-        AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("getUriForFile", currentActivity, Application.identifier + ".fileprovider", fileObject);
+        AndroidJavaObject uriObject = fileProvider.CallStatic<AndroidJavaObject>("getUriForFile", currentActivity, Application.identifier + ".fileprovider", fileObject);
         bool fileExist = fileObject.Call<bool>("exists");
         Debug.Log("File exist : " + fileExist);
         // The stream, with the right to read it, is attached only if the file exists; otherwise

@@ -48,31 +48,31 @@ public class puzzleManager : MonoBehaviour {
 
         currentAnswer = ResultOfSum;
 
-        int randomBtnPass = Random.Range(0, 3);
-        Ans_images[randomBtnPass].sprite = ans[ResultOfSum - 1];
+        int correctButton = Random.Range(0, 3);
+        Ans_images[correctButton].sprite = ans[ResultOfSum - 1];
         Debug.Log("Reseult = " + ResultOfSum);
 
-        Ans_images[randomBtnPass].gameObject.name = ResultOfSum.ToString();
+        Ans_images[correctButton].gameObject.name = ResultOfSum.ToString();
 
         for (int i= 0;i < Ans_images.Length; i++)
         {
-            if (i != randomBtnPass)
+            if (i != correctButton)
             {
-                int randomEffect;
+                int distractor;
                 // Distractors are redrawn until they differ from the correct answer, but two
                 // distractors can still match each other. This needs Ans_List to hold at least two
                 // entries, which Start fills, or the loop never ends.
                 do
                 {
-                    randomEffect = Random.Range(0, Ans_List.Count);
-                } while (ResultOfSum - 1 == randomEffect);
-                Ans_images[i].sprite = ans[randomEffect];
+                    distractor = Random.Range(0, Ans_List.Count);
+                } while (ResultOfSum - 1 == distractor);
+                Ans_images[i].sprite = ans[distractor];
                 Debug.Log("Image no = " + i);
-                Debug.Log("Opts = " + randomEffect);
+                Debug.Log("Opts = " + distractor);
 
                 // The button's name holds its number, and checkAnswer compares that name with
                 // currentAnswer.
-                Ans_images[i].gameObject.name = (randomEffect + 1).ToString();
+                Ans_images[i].gameObject.name = (distractor + 1).ToString();
             }
         }
     }
