@@ -37,8 +37,9 @@ public class LeftTimer : MonoBehaviour
         if (isTimeLeft)
             return;
 
-        float minutes = Mathf.Floor(Mathf.RoundToInt(timeLeft) / 60);
-        float seconds = Mathf.RoundToInt(timeLeft) % 60;
+        int roundedTimeLeft = Mathf.RoundToInt(timeLeft);
+        float minutes = roundedTimeLeft / 60;
+        float seconds = roundedTimeLeft % 60;
 
         var minutesVal = minutes.ToString();
         var secondsVal = seconds.ToString();

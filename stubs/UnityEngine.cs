@@ -240,8 +240,6 @@ namespace UnityEngine
 
     public static class Mathf
     {
-        public static float Floor(float f) => MathF.Floor(f);
-
         public static int RoundToInt(float f) => (int)MathF.Round(f);
     }
 
